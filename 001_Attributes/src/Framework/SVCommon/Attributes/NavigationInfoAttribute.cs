@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace SysFramework.Tools.SysMVPCommon
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class NavigationInfoAttribute : Attribute
+    {
+        string name, parentcontainer;
+        public string Name { get => name; set => name = value; }
+        public string ParentContainer { get => parentcontainer; set => parentcontainer = value; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public NavigationInfoAttribute(string name, string parentcontainer)
+        {
+            Name = name;
+            ParentContainer = parentcontainer;
+        }
+    }
+}
