@@ -1,7 +1,5 @@
 using System;
 
-using TORTEZA.Logger;
-
 namespace TORTEZA.SysMessagingItems
 {
     [Serializable]

@@ -622,17 +622,17 @@ namespace PSTWriter
 			if ((m_RDOSessionForDest != null) && m_RDOSessionForDest.LoggedOn)
 			{
 				m_RDOSessionForDest.Logoff();
-				Marshal.ReleaseComObject(m_RDOSessionForDest);
+				ReleaseIfComObject(m_RDOSessionForDest);
 				m_RDOSessionForDest = null;
 			}
 			if (null != m_RDOPstStoreDest)
 			{
-				Marshal.ReleaseComObject(m_RDOPstStoreDest);
+				ReleaseIfComObject(m_RDOPstStoreDest);
 				m_RDOPstStoreDest = null;
 			}
 			if (null != m_RDOFolderDest)
 			{
-				Marshal.ReleaseComObject(m_RDOFolderDest);
+				ReleaseIfComObject(m_RDOFolderDest);
 				m_RDOFolderDest = null;
 			}
 		}
@@ -683,12 +683,12 @@ namespace PSTWriter
 			{
 				if (null != l_objFolder)
 				{
-					Marshal.ReleaseComObject(l_objFolder);
+					ReleaseIfComObject(l_objFolder);
 					l_objFolder = null;
 				}
 				if (null != l_appItem)
 				{
-					Marshal.ReleaseComObject(l_appItem);
+					ReleaseIfComObject(l_appItem);
 					l_appItem = null;
 				}
 				l_AppointmentItem = null;

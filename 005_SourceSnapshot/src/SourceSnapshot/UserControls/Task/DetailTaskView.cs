@@ -155,6 +155,7 @@ namespace SysPreviewControls.UserControls.Task
                     {
                         dateTimePicker_DueDate.CustomFormat = "ddd M'/'d'/'yyyy";
                         dateTimePicker_DueDate.Value = objTask.DueDate;
+                        dueDateTxtBox.Text = dateTimePicker_DueDate.Text;
                     }
                     else
                     {
@@ -192,17 +193,19 @@ namespace SysPreviewControls.UserControls.Task
 
                         if (objTask.ReminderTime.ToString().ToLower().Contains("am"))
                         {
-                            comboBox_ReminderTime.SelectedText = objTask.ReminderTime.Hour + ":" 
-                                                                + objTask.ReminderTime.Minute + " AM";
+                            comboBox_ReminderTime.Text = objTask.ReminderTime.ToString("h:mm") 
+                                                                + " AM";
                         }
                         else
                         {
-                            comboBox_ReminderTime.SelectedText = objTask.ReminderTime.Hour + ":"
-                                                                + objTask.ReminderTime.Minute + " PM";
+                            comboBox_ReminderTime.Text = objTask.ReminderTime.ToString("h:mm")
+                                                                + " PM";
                         }
+                        reminder2TxtBox.Text = comboBox_ReminderTime.Text;
                         if (objTask.ReminderTime != DateTime.MinValue)
                         {
                             dateTimePicker_ReminderDate.Value = objTask.ReminderTime;
+                            reminderTxtBox.Text = dateTimePicker_ReminderDate.Text;
 
                         }
                     }
@@ -210,7 +213,7 @@ namespace SysPreviewControls.UserControls.Task
                     {
                         EnableOrDisableControls(false);
                         dateTimePicker_ReminderDate.CustomFormat = " ";
-                        comboBox_ReminderTime.SelectedText = string.Empty;
+                        comboBox_ReminderTime.Text = string.Empty;
                     }
                     #endregion
 
@@ -490,8 +493,10 @@ namespace SysPreviewControls.UserControls.Task
                 checkBox_Reminder.Checked = false;
                  
                 EnableOrDisableControls(false);
-                comboBox_ReminderTime.SelectedText = "";
+                comboBox_ReminderTime.Text = "";
                 textBox_Owner.Text =  string.Empty;
+                startDateTxtBox.Text = status_TxtBox.Text = dueDateTxtBox.Text = priorityTxtBox.Text = string.Empty;
+                percentCompTxtBox.Text = reminderTxtBox.Text = reminder2TxtBox.Text = string.Empty;
                 textBox_Recurrence.Text = "";
                 richTextBox_msg.Text = "";
                 richTextBox_msg.Rtf = "";

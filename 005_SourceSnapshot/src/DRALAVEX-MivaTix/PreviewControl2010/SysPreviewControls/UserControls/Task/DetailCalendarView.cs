@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 #region
 
-using SYSLocalLibrary;
-using MailPreview.Tools;
 using Logger;
-using SysPreviewControls.ListViewControls;
 using SysPreviewControls.Classes;
 
 using TORTEZA.SysMessagingItems;
@@ -672,6 +669,7 @@ namespace SysPreviewControls.UserControls.Task
             this.Controls.Add(this.tableLayoutPanel_Main);
             this.Name = "DetailCalendarView";
             this.Size = new System.Drawing.Size(675, 487);
+            this.Load += new System.EventHandler(this.DetailCalendarView_Load);
             this.Resize += new System.EventHandler(this.DetailCalendarView_Resize_1);
             this.tableLayoutPanel_Main.ResumeLayout(false);
             this.pnlSubject.ResumeLayout(false);

@@ -1,0 +1,10 @@
+using System;
+
+namespace TORTEZA.SysMessagingItems
+{
+    [Serializable]
+    public class MailboxID
+    {
+        public string m_strReaderID;
+    }
+}

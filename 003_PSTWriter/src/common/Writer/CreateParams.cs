@@ -1,0 +1,9 @@
+using TORTEZA.SysMessagingItems;
+
+namespace TORTEZA.Writer
+{
+	public class CreateParams
+	{
+		public GenericMessageItem objGenericMsgItem;
+	}
+}

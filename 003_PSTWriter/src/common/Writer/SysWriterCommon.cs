@@ -1,0 +1,11 @@
+namespace TORTEZA.Writer
+{
+	public class SysWriterCommon
+	{
+		public enum Mode
+		{
+			NEW,
+			APPEND
+		}
+	}
+}
