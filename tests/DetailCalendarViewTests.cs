@@ -18,8 +18,8 @@ namespace Tests
         {
             return new AppointmentItem
             {
-                Subject = " Budget review ", Location = "Room 4", Start = new DateTime(2026, 3, 2, 9, 30, 0),
-                End = new DateTime(2026, 3, 3, 14, 0, 0), AllDayEvent = true, RecurrenceString = "Every week", Body = "Agenda attached"
+                Subject = " Budget review ", Location = "Room 4", Start = new DateTime(2026, 3, 2, 9, 5, 0),
+                End = new DateTime(2026, 3, 3, 14, 7, 0), AllDayEvent = true, RecurrenceString = "Every week", Body = "Agenda attached"
             };
         }
 
@@ -44,9 +44,9 @@ namespace Tests
                 Assert.Equal("Room 4", Host.Text(l_objView, "comboBox_Location"));
                 Assert.Equal("Room 4", Host.Text(l_objView, "txtBox_Location"));
                 Assert.Equal("Mon 3/2/2026", Host.Text(l_objView, "txtBox_StartTime"));
-                Assert.Equal("9:30 AM", Host.Text(l_objView, "comboBox_StartTime"));
+                Assert.Equal("9:05 AM", Host.Text(l_objView, "comboBox_StartTime"));
                 Assert.Equal("Tue 3/3/2026", Host.Text(l_objView, "txtBox_EndDate"));
-                Assert.Equal("2:00 PM", Host.Text(l_objView, "comboBox_EndTime"));
+                Assert.Equal("2:07 PM", Host.Text(l_objView, "comboBox_EndTime"));
                 Assert.True(Host.Find<CheckBox>(l_objView, "checkBox_AllDayEvent").Checked);
                 Assert.Equal("Every week", Host.Text(l_objView, "textBox_Recurrence"));
                 Assert.Equal("Agenda attached", Host.Text(l_objView, "richTextBox_msg"));

@@ -68,11 +68,14 @@ namespace Tests
         {
             NewWriter(Mode.NEW, "out.pst");
             Assert.True(File.Exists(PathOf("out.pst")));
+            File.AppendAllText(PathOf("out.pst"), new string('x', 300));
 
-            RedemptionWriter l_objWriter = NewWriter(Mode.NEW, "out.pst");
+            //the size limit measures the numbered store, not the existing file
+            RedemptionWriter l_objWriter = NewWriter(Mode.NEW, "out.pst", 200);
             Assert.True(l_objWriter.AddItem(NewFolder("Tasks"), Params(new TaskItem { Subject = "Plan" })));
             Assert.Contains("Subject=Plan", Store("out(1).pst"));
             Assert.DoesNotContain("Plan", Store("out.pst"));
+            Assert.False(File.Exists(PathOf("out_0.pst")));
         }
 
         [Fact]

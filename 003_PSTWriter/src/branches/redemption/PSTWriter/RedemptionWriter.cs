@@ -45,7 +45,7 @@ namespace PSTWriter
 		{
 			m_splitPstCount = 0;
 			m_PSTMaxFileSize = CommonMessageLiterals.PSTMaxFileSizeLimit;
-			m_pstFileName = null;
+			m_pstFileName = p_filePath;
 			m_originalPSTFileName = null;
 			m_RDOSessionForDest = null;
 			m_RDOPstStoreDest = null;
@@ -53,7 +53,6 @@ namespace PSTWriter
 			CreatePST(p_filePath, p_PSTFileMode);
 
 			//store the original file path 
-			m_pstFileName = p_filePath;
 			m_originalPSTFileName = p_filePath;
 			//set the maximum size of the PST file to be created
 			m_PSTMaxFileSize = p_PSTMaxFileSize;
@@ -134,6 +133,7 @@ namespace PSTWriter
 						origPath = Path.GetDirectoryName(p_fileName);
 						origPath += Path.DirectorySeparatorChar + tempFileName;
 					}
+					m_pstFileName = origPath;
 
 					if (m_RDOSessionForDest != null)
 					{

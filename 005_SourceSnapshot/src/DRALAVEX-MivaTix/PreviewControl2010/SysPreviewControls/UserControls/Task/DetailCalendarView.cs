@@ -860,7 +860,7 @@ namespace SysPreviewControls.UserControls.Task
                         _strHour = "12";
                     }
 
-                    string _strMinute = objDateTime.Minute.ToString();
+                    string _strMinute = objDateTime.Minute.ToString("00");
                     if (_strMinute == "0")
                     {
                         _strMinute = "00";
@@ -871,7 +871,7 @@ namespace SysPreviewControls.UserControls.Task
                 else
                 {
                     string _strHour = (objDateTime.Hour > 12 ? objDateTime.Hour - 12 : objDateTime.Hour).ToString();
-                    string _strMinute = objDateTime.Minute.ToString();
+                    string _strMinute = objDateTime.Minute.ToString("00");
                     if (_strMinute == "0")
                     {
                         _strMinute = "00";
