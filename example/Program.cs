@@ -15,6 +15,11 @@ namespace Example
         [STAThread]
         private static void Main(string[] p_strArgs)
         {
+            if (p_strArgs.Length == 0)
+            {
+                Console.WriteLine("Usage: Example.exe <path of the .pst to write>");
+                return;
+            }
             TaskItem l_objTask = new TaskItem
             {
                 Subject = "Prepare the migration plan", StartDate = DateTime.Today, DueDate = DateTime.Today.AddDays(4),

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using SysPreviewControls.UserControls.Task;
 using TORTEZA.SysMessagingItems;
@@ -50,6 +52,11 @@ namespace Tests
                 Assert.True(Host.Find<CheckBox>(l_objView, "checkBox_AllDayEvent").Checked);
                 Assert.Equal("Every week", Host.Text(l_objView, "textBox_Recurrence"));
                 Assert.Equal("Agenda attached", Host.Text(l_objView, "richTextBox_msg"));
+
+                //a 24-hour culture writes no AM designator
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                l_objView.AssignValues(SampleAppointment());
+                Assert.Equal("9:05 AM", Host.Text(l_objView, "comboBox_StartTime"));
             }
         }
 

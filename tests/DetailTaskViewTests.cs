@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using SysPreviewControls.Classes;
 using SysPreviewControls.UserControls.Task;
@@ -55,6 +57,11 @@ namespace Tests
                 Assert.Equal("Ann", Host.Text(l_objView, "textBox_Owner"));
                 Assert.Equal("Bring the figures", Host.Text(l_objView, "richTextBox_msg"));
                 Assert.Equal("Every Monday", Host.Text(l_objView, "textBox_Recurrence"));
+
+                //a 24-hour culture writes no AM designator
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                l_objView.AssignValues(SampleTask());
+                Assert.Equal("9:30 AM", Host.Text(l_objView, "reminder2TxtBox"));
             }
         }
 

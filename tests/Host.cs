@@ -13,7 +13,7 @@ namespace Tests
     {
         public static Form Show(Control p_objControl)
         {
-            //The previews look for "am" in DateTime.ToString(): pin the culture
+            //The previews write day names in the current culture: pin it
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
             Form l_objForm = new Form { ClientSize = p_objControl.Size };
             l_objForm.Controls.Add(p_objControl);

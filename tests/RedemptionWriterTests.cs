@@ -156,10 +156,14 @@ namespace Tests
 
             Assert.False(l_objWriter.AddItem(NewFolder("Inbox"), Params(l_objMail)));
             Assert.False(l_objWriter.AddFolderItems(NewFolder("Inbox"), new[] { Params(l_objMail), Params(new TaskItem { Subject = "Plan" }) }));
+            //an item saved earlier in the batch does not make a later empty one a success
+            Assert.False(l_objWriter.AddFolderItems(NewFolder("Inbox"), new[] { Params(new TaskItem { Subject = "Plan" }), Params(null) }));
+            Assert.False(l_objWriter.AddFolderItems(NewFolder("Inbox"), new GenericMessageItem[] { new TaskItem { Subject = "Plan" }, null }));
 
-            Assert.Equal(2, m_lstFailed.Count);
+            Assert.Equal(4, m_lstFailed.Count);
             Assert.All(m_lstFailed, l_objInfo => Assert.Equal("Fail To Export", l_objInfo.ErrorMsg));
-            Assert.Equal(ItemType.TASK, Assert.Single(m_lstExported).Type);
+            Assert.All(m_lstExported, l_objInfo => Assert.Equal(ItemType.TASK, l_objInfo.Type));
+            Assert.Equal(3, m_lstExported.Count);
             Assert.DoesNotContain("olMailItem", Store("fail.pst"));
         }
 

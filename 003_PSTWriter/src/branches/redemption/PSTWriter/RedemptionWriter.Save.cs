@@ -24,11 +24,15 @@ namespace PSTWriter
 			RDOFolder l_objFolder = m_RDOPstStoreDest.IPMRootFolder;
 			foreach (string l_strName in p_strFolderPath.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				RDOFolder l_objSubFolder = l_objFolder.Folders.Item(l_strName);
+				RDOFolders l_objFolders = l_objFolder.Folders;
+				RDOFolder l_objSubFolder = l_objFolders.Item(l_strName);
 				if (l_objSubFolder == null)
 				{
-					l_objSubFolder = l_objFolder.Folders.Add(l_strName);
+					l_objSubFolder = l_objFolders.Add(l_strName);
 				}
+				//the walk holds only the folder it returns
+				ReleaseIfComObject(l_objFolders);
+				ReleaseIfComObject(l_objFolder);
 				l_objFolder = l_objSubFolder;
 			}
 			return l_objFolder;
@@ -101,11 +105,13 @@ namespace PSTWriter
 		private bool SaveItemToPST(GenericMessageItem p_messageItem, string FolderPath, rdoItemType p_itemType, string p_strMethodName, string p_strEMLFilePath = null)
 		{
 			RDOFolder l_objFolder = null;
+			RDOItems l_objItems = null;
 			RDOMail l_objItem = null;
 			try
 			{
 				l_objFolder = CreateFolderIfNotPresent(FolderPath);
-				l_objItem = l_objFolder.Items.Add(p_itemType);
+				l_objItems = l_objFolder.Items;
+				l_objItem = l_objItems.Add(p_itemType);
 				l_objItem.Subject = p_messageItem.Subject;
 				l_objItem.Body = p_messageItem.Body;
 				if (p_messageItem is Mail)
@@ -129,6 +135,7 @@ namespace PSTWriter
 			finally
 			{
 				ReleaseIfComObject(l_objFolder);
+				ReleaseIfComObject(l_objItems);
 				ReleaseIfComObject(l_objItem);
 			}
 			return true;
@@ -139,10 +146,12 @@ namespace PSTWriter
 		/// </summary>
 		private void setProperties(AppointmentItem p_objAppointmentItem, RDOFolder p_objFolder)
 		{
+			RDOItems l_objItems = null;
 			RDOAppointmentItem l_appItem = null;
 			try
 			{
-				l_appItem = (RDOAppointmentItem)(p_objFolder.Items.Add(rdoItemType.olAppointmentItem));
+				l_objItems = p_objFolder.Items;
+				l_appItem = (RDOAppointmentItem)(l_objItems.Add(rdoItemType.olAppointmentItem));
 				l_appItem.Subject = p_objAppointmentItem.Subject;
 				l_appItem.Location = p_objAppointmentItem.Location;
 				l_appItem.Start = p_objAppointmentItem.Start;
@@ -153,6 +162,7 @@ namespace PSTWriter
 			}
 			finally
 			{
+				ReleaseIfComObject(l_objItems);
 				ReleaseIfComObject(l_appItem);
 			}
 		}

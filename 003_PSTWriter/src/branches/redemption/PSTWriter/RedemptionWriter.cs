@@ -290,6 +290,7 @@ namespace PSTWriter
 				foreach (GenericMessageItem l_GenericItem in p_objItems)
 				{
 					ItemInfo l_InfoObj = new ItemInfo();
+					l_isAnyItemCreated = false;
 					strReaderId = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
 					l_InfoObj.FolderPath = l_FolderPath;
 					l_InfoObj.ReaderID = strReaderId;
@@ -353,6 +354,7 @@ namespace PSTWriter
 					for(int i = 0; i < p_objParams.Length; i++)
 					{
 						ItemInfo l_InfoObj = new ItemInfo();
+						l_isAnyItemCreated = false;
 						strReaderId = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
 						l_InfoObj.FolderPath = l_FolderPath;
 						l_InfoObj.ReaderID = strReaderId;
@@ -640,6 +642,7 @@ namespace PSTWriter
 		{
 			const string e_strMethodName = "SaveAppointmentToPST";
 			RDOFolder l_objFolder = null;
+			RDOItems l_objItems = null;
 			RDOAppointmentItem l_appItem = null;
 			AppointmentItem l_AppointmentItem = null;
 			string l_ICSPath = null;
@@ -655,7 +658,8 @@ namespace PSTWriter
 					l_ICSPath = l_AppointmentItem.ICSPath;
 					if(!string.IsNullOrEmpty(l_ICSPath) && (l_AppointmentItem.Size < 50 * 1024 * 1024))
 					{
-						l_appItem = (RDOAppointmentItem)(l_objFolder.Items.Add(rdoItemType.olAppointmentItem));
+						l_objItems = l_objFolder.Items;
+						l_appItem = (RDOAppointmentItem)(l_objItems.Add(rdoItemType.olAppointmentItem));
 						try
 						{
 							l_appItem.Import(l_ICSPath, rdoSaveAsType.olICal);
@@ -691,6 +695,7 @@ namespace PSTWriter
 					ReleaseIfComObject(l_appItem);
 					l_appItem = null;
 				}
+				ReleaseIfComObject(l_objItems);
 				l_AppointmentItem = null;
 				l_ICSPath = null;
 			}

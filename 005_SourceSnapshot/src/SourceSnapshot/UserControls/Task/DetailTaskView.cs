@@ -191,7 +191,7 @@ namespace SysPreviewControls.UserControls.Task
                         EnableOrDisableControls(true);
                         dateTimePicker_ReminderDate.CustomFormat = "ddd M'/'d'/'yyyy";
 
-                        if (objTask.ReminderTime.ToString().ToLower().Contains("am"))
+                        if (objTask.ReminderTime.Hour < 12)
                         {
                             comboBox_ReminderTime.Text = objTask.ReminderTime.ToString("h:mm") 
                                                                 + " AM";
@@ -362,6 +362,8 @@ namespace SysPreviewControls.UserControls.Task
                     comboBox_ReminderTime.Items.Add(i + ":00 AM");
                     comboBox_ReminderTime.Items.Add(i + ":30 AM");
                 }
+                comboBox_ReminderTime.Items.Add("12:00 PM");
+                comboBox_ReminderTime.Items.Add("12:30 PM");
             }
             catch (Exception ex)
             {

@@ -851,8 +851,8 @@ namespace SysPreviewControls.UserControls.Task
         {
             try
             {
-                //check formatted time of objDatetime having "am" case insensitive
-                if (objDateTime.ToString().ToLower().Contains("am"))
+                //check the hour of objDatetime is before noon, whatever the culture formats
+                if (objDateTime.Hour < 12)
                 {
                     string _strHour = objDateTime.Hour.ToString();
                     if (_strHour == "0")
@@ -917,6 +917,8 @@ namespace SysPreviewControls.UserControls.Task
                     objComboBox.Items.Add(i.ToString() + ":00" + " AM");
                     objComboBox.Items.Add(i.ToString() + ":30" + " AM");
                 }
+                objComboBox.Items.Add("12:00 PM");
+                objComboBox.Items.Add("12:30 PM");
             }
             catch (Exception ex)
             {
