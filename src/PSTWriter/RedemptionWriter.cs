@@ -217,31 +217,31 @@ namespace PSTWriter
 				//fetching the file size of the item being exported to PST
 				switch (f_messageItem.m_objIPMClassType)
 				{ 
-					case IPMClassType.emaiL: 
+					case IPMClassType.EMAIL: 
 						Mail l_objMessageItem = (Mail)f_messageItem;
 						l_mailItemSize = l_objMessageItem.Size;
 						break;
-					case IPMClassType.contacT:
+					case IPMClassType.CONTACT:
 						ContactItem l_objContactItem = (ContactItem)f_messageItem;
 						l_mailItemSize = l_objContactItem.Size;
 						break;
-					case IPMClassType.diSTLST:
+					case IPMClassType.DISTLST:
 						DistListItem l_objDistListItem = (DistListItem)f_messageItem;
 						l_mailItemSize = l_objDistListItem.Size;
 						break;
-					case IPMClassType.appointmenT:
+					case IPMClassType.APPOINTMENT:
 						AppointmentItem l_objAppointmentItem = (AppointmentItem)f_messageItem;
 						l_mailItemSize = l_objAppointmentItem.Size;
 						break;
-					case IPMClassType.taSK:
+					case IPMClassType.TASK:
 						TaskItem l_objTaskItem = (TaskItem)f_messageItem;
 						l_mailItemSize = l_objTaskItem.Size;
 						break;
-					case IPMClassType.notE:
+					case IPMClassType.NOTE:
 						NoteItem l_objNoteItem = (NoteItem)f_messageItem;
 						l_mailItemSize = l_objNoteItem.Size;
 						break;
-					case IPMClassType.journaL:
+					case IPMClassType.JOURNAL:
 						JournalItem l_objJournalItem = (JournalItem)f_messageItem;
 						l_mailItemSize = l_objJournalItem.Size;
 						break;
@@ -408,33 +408,33 @@ namespace PSTWriter
 				//fetching the file size of the item being exported to PST
 				switch (f_messageItem.m_objIPMClassType)
 				{
-					case IPMClassType.emaiL:
+					case IPMClassType.EMAIL:
 						Mail l_objMessageItem = (Mail)f_messageItem;
 						l_mailItemSize = l_objMessageItem.Size;
 						break;
-					case IPMClassType.contacT:
+					case IPMClassType.CONTACT:
 						ContactItem l_objContactItem = (ContactItem)f_messageItem;
 						l_mailItemSize = l_objContactItem.Size;
 						break;
-					case IPMClassType.diSTLST:
+					case IPMClassType.DISTLST:
 						DistListItem l_objDistListItem = (DistListItem)f_messageItem;
 						l_mailItemSize = l_objDistListItem.Size;
 						break;
-					case IPMClassType.appointmenT:
+					case IPMClassType.APPOINTMENT:
 						AppointmentItem l_objAppointmentItem = (AppointmentItem)f_messageItem;
 						l_mailItemSize = l_objAppointmentItem.Size;
 						break;
-					case IPMClassType.taSK:
+					case IPMClassType.TASK:
 						TaskItem l_objTaskItem = (TaskItem)f_messageItem;
 						l_mailItemSize = l_objTaskItem.Size;
 
 						break;
-					case IPMClassType.notE:
+					case IPMClassType.NOTE:
 						NoteItem l_objNoteItem = (NoteItem)f_messageItem;
 						l_mailItemSize = l_objNoteItem.Size;
 
 						break;
-					case IPMClassType.journaL:
+					case IPMClassType.JOURNAL:
 						JournalItem l_objJournalItem = (JournalItem)f_messageItem;
 						l_mailItemSize = l_objJournalItem.Size;
 						break;
@@ -541,7 +541,7 @@ namespace PSTWriter
             
             switch (f_messageItem.m_objIPMClassType)
 			{ 
-				case IPMClassType.emaiL: 
+				case IPMClassType.EMAIL: 
 					l_objMessageItem = (Mail)f_messageItem;
 					string strFilepath = l_objMessageItem.m_strEMLFilePath;
 					string strCid = null;
@@ -558,15 +558,15 @@ namespace PSTWriter
 					f_InfoObj.Type = ItemType.MAIL;
 					f_InfoObj.EmlPath = l_objMessageItem.m_strEMLFilePath;
 					break;
-                case IPMClassType.contacT:
+                case IPMClassType.CONTACT:
 					f_itemCreated = SaveContactToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.CONTACT;
 					break;
-                case IPMClassType.diSTLST:
+                case IPMClassType.DISTLST:
 					f_itemCreated = SaveDistListToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.DISTLIST;
 					break;
-                case IPMClassType.appointmenT:
+                case IPMClassType.APPOINTMENT:
 					f_itemCreated = SaveAppointmentToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.APPOINTMENT;
 
@@ -575,15 +575,15 @@ namespace PSTWriter
 					f_InfoObj.EmlPath = l_objAppointmentItem.ICSPath;
 					
 					break;
-                case IPMClassType.taSK:
+                case IPMClassType.TASK:
 					f_itemCreated = SaveTaskItemToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.TASK;
 					break;
-                case IPMClassType.notE:
+                case IPMClassType.NOTE:
 					f_itemCreated = SaveNoteItemToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.NOTE;
 					break;
-                case IPMClassType.journaL:
+                case IPMClassType.JOURNAL:
 					f_itemCreated = SaveJournalItemToPST(f_messageItem,FolderPath);
 					f_InfoObj.Type = ItemType.JOURNAL;
 					break;

@@ -14,7 +14,7 @@ namespace TORTEZA.SysMessagingItems
 
         public AppointmentItem()
         {
-            m_objIPMClassType = IPMClassType.appointmenT;
+            m_objIPMClassType = IPMClassType.APPOINTMENT;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace TORTEZA.SysMessagingItems
     {
         public ContactItem()
         {
-            m_objIPMClassType = IPMClassType.contacT;
+            m_objIPMClassType = IPMClassType.CONTACT;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace TORTEZA.SysMessagingItems
 
         public DistListItem()
         {
-            m_objIPMClassType = IPMClassType.diSTLST;
+            m_objIPMClassType = IPMClassType.DISTLST;
         }
     }
 }

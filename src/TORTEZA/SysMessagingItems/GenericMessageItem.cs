@@ -4,13 +4,13 @@ namespace TORTEZA.SysMessagingItems
 {
     public enum IPMClassType
     {
-        emaiL,
-        contacT,
-        diSTLST,
-        appointmenT,
-        taSK,
-        notE,
-        journaL
+        EMAIL,
+        CONTACT,
+        DISTLST,
+        APPOINTMENT,
+        TASK,
+        NOTE,
+        JOURNAL
     }
 
     [Serializable]

@@ -7,7 +7,7 @@ namespace TORTEZA.SysMessagingItems
     {
         public JournalItem()
         {
-            m_objIPMClassType = IPMClassType.journaL;
+            m_objIPMClassType = IPMClassType.JOURNAL;
         }
     }
 }

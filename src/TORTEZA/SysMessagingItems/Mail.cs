@@ -9,7 +9,7 @@ namespace TORTEZA.SysMessagingItems
 
         public Mail()
         {
-            m_objIPMClassType = IPMClassType.emaiL;
+            m_objIPMClassType = IPMClassType.EMAIL;
         }
     }
 }

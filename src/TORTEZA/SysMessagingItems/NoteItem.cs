@@ -7,7 +7,7 @@ namespace TORTEZA.SysMessagingItems
     {
         public NoteItem()
         {
-            m_objIPMClassType = IPMClassType.notE;
+            m_objIPMClassType = IPMClassType.NOTE;
         }
     }
 }

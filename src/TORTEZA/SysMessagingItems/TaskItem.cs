@@ -27,7 +27,7 @@ namespace TORTEZA.SysMessagingItems
 
         public TaskItem()
         {
-            m_objIPMClassType = IPMClassType.taSK;
+            m_objIPMClassType = IPMClassType.TASK;
         }
     }
 }
