@@ -122,8 +122,7 @@ namespace PSTWriter
 					string origPath = p_fileName;
 					while (File.Exists(origPath))
 					{
-						string tempFileName = Path.GetFileNameWithoutExtension(p_fileName);
-						tempFileName =
+						string tempFileName =
 							Path.GetFileNameWithoutExtension(p_fileName) +
 							"(" +
 							indxPpath++ +
@@ -137,9 +136,9 @@ namespace PSTWriter
 
 					if (m_RDOSessionForDest != null)
 					{
-						string temp2 = origPath.Substring(origPath.LastIndexOf('\\') + 1);
-						if (temp2.EndsWith(".pst")) temp2 = temp2.Remove(temp2.IndexOf(".pst"), 4);
-						m_RDOPstStoreDest = m_RDOSessionForDest.LogonPstStore(origPath, rdoStoreType.olStoreDefault, temp2, null, null);
+						string displayName = origPath.Substring(origPath.LastIndexOf('\\') + 1);
+						if (displayName.EndsWith(".pst")) displayName = displayName.Remove(displayName.IndexOf(".pst"), 4);
+						m_RDOPstStoreDest = m_RDOSessionForDest.LogonPstStore(origPath, rdoStoreType.olStoreDefault, displayName, null, null);
 						m_RDOPstStoreDest.ValidateIPMTree();
 						m_RDOFolderDest = m_RDOPstStoreDest.IPMRootFolder;
 					}

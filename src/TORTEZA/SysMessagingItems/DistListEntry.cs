@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace TORTEZA.SysMessagingItems
 {
@@ -12,7 +11,6 @@ namespace TORTEZA.SysMessagingItems
         public String EmailID;
         public String EntryID;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DistListEntry()
         {
         }

@@ -10,7 +10,7 @@ namespace SysFramework.Tools.SysMVPCommon
         public string Name { get => name; set => name = value; }
         public string ParentContainer { get => parentcontainer; set => parentcontainer = value; }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public NavigationInfoAttribute(string name, string parentcontainer)
+        public NavigationInfoAttribute(string name, string parentcontainer)
         {
             Name = name;
             ParentContainer = parentcontainer;

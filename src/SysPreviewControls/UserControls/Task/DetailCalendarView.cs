@@ -861,10 +861,6 @@ namespace SysPreviewControls.UserControls.Task
                     }
 
                     string _strMinute = objDateTime.Minute.ToString("00");
-                    if (_strMinute == "0")
-                    {
-                        _strMinute = "00";
-                    }
 
                     objComboBox.Text = _strHour + ":" + _strMinute + " AM";
                 }
@@ -872,10 +868,6 @@ namespace SysPreviewControls.UserControls.Task
                 {
                     string _strHour = (objDateTime.Hour > 12 ? objDateTime.Hour - 12 : objDateTime.Hour).ToString();
                     string _strMinute = objDateTime.Minute.ToString("00");
-                    if (_strMinute == "0")
-                    {
-                        _strMinute = "00";
-                    }
 
                     objComboBox.Text = _strHour + ":" + _strMinute + " PM";
                 }

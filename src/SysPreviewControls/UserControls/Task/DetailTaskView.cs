@@ -145,7 +145,6 @@ namespace SysPreviewControls.UserControls.Task
                     }
                     #endregion
                     #region Status
-                    Status taskStatus = objTask.Status;
                     comboBox_Status.Text = GetTaskStatus(objTask.Status);
                     status_TxtBox.Text = (comboBox_Status.Text);
                     #endregion
@@ -178,7 +177,7 @@ namespace SysPreviewControls.UserControls.Task
 
                     #region % Complete
 
-                    numericUpDown_PercentComplete.Value = (Decimal)objTask.PercentComplete;
+                    numericUpDown_PercentComplete.Value = objTask.PercentComplete;
                     percentCompTxtBox.Text = (numericUpDown_PercentComplete.Value.ToString());
 
                     #endregion
